@@ -5,7 +5,7 @@ using System.Collections;
 /// Drives the player from an on-screen joystick. The pointer's offset from the rest position sets
 /// the turn rate and speed tier. Space triggers the jump and D triggers the attack.
 /// </summary>
-public class PlayerJoyStickMouse : MonoBehaviour
+public class PlayerJoyStick : MonoBehaviour
 {
 	public Transform player;
 	float speed = 1;

@@ -42,6 +42,7 @@ public class Dog_Sense_Script : MonoBehaviour {
 			if(dog_sense_button.GetComponent<UnityEngine.UI.Image>().fillAmount == 0)
 			{
 				start_subtracting = false;
+				once_fill_called = false;
 				RenderSettings.ambientLight = Color.white;
 				directional_light.GetComponent<Light>().enabled = true;
 				footsteps.SetActive(false);
@@ -57,8 +58,8 @@ public class Dog_Sense_Script : MonoBehaviour {
 
 			if(dog_sense_button.GetComponent<UnityEngine.UI.Image>().fillAmount == 1)
 			{
-				// once_fill_called stays true, so after the first full refill this branch never
-				// runs again.
+				// once_fill_called stays true until the next drain ends, so every drain is followed
+				// by one refill.
 				once_fill_called = true;
 				start_subtracting = false;
 				once_inter = false;

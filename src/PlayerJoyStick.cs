@@ -255,7 +255,7 @@ public class PlayerJoyStick : MonoBehaviour
 
 	public void runWalkAnim(int animIndexX)
 	{
-		previous_State_ani = AnimationClipsWalk[animIndex];
+		previous_State_ani = AnimationClipsWalk[animIndexX];
 		if(!isJumping && !isAttacking)
 			player.animation.Play(AnimationClipsWalk[animIndexX]);
 	}

@@ -109,10 +109,13 @@ public class Van_Parking_Stopper : MonoBehaviour {
 			dog_button_1.SetActive (true);
 			dog_button_2.SetActive (true);
 
-			// Boosted players in Level4 get a dog speed of 3.
+			// Boosted players in Level4 get a dog speed of 3; everyone else is offered the boost 10 s later.
 			if (Application.loadedLevelName == "Level4" && PlayerPrefs.GetInt ("player_boosted") == 1) {
 
 				GameObject.Find ("Joystick_Controller").transform.GetChild (0).GetChild (0).GetComponent<PlayerJoyStick> ().playerSpeed = 3;
+			}
+			else {
+				StartCoroutine (trigger_in_app ());
 			}
 
 			GameObject.Find ("Gameplay Script").GetComponent<GamePlay_Script> ().start_barking ();

@@ -78,7 +78,6 @@ public class Enemy_Car_Health_System : MonoBehaviour {
 	
 	public void take_Damage( float damage)
 	{
-		// The field set just before this call is subtracted, not the argument.
-		set_health(get_health()-took_damage_value);
+		set_health(get_health()-damage);
 	}
 }

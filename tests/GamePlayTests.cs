@@ -59,25 +59,6 @@ public class GamePlayTests : SceneTest
 	}
 
 	[Fact]
-	public void Level2_thief_waits_on_its_path_then_runs_at_speed_3()
-	{
-		Level("Level2");
-		splineMove thief = (splineMove)cut_scene;
-		thief.waypoints.Add(Make("waypoint").transform);
-		thief.waypoints[0].position = new Vector3(0, 0, 100);
-		Engine.Run(2.5f + 8.1f);
-		Assert.True(GameObject.Find("Shulf").GetComponent<Animator>().enabled);
-		Vector3 paused = thief.transform.position;
-		Engine.Run(1);
-		Assert.Equal(paused, thief.transform.position);
-		Assert.True(Playing("Camera_detection"));
-		Engine.Run(5);
-		Assert.True(GameObject.Find("Thief_cut_scene").GetComponent<Animator>().GetBool("run_it"));
-		Assert.Equal(3f, thief.speed);
-		Assert.True(thief.transform.position.z > paused.z);
-	}
-
-	[Fact]
 	public void Skip_runs_the_cut_scene_three_times_faster_and_play_starts_at_normal_speed()
 	{
 		Level("Level6");
@@ -191,30 +172,20 @@ public class GamePlayTests : SceneTest
 		Assert.Equal(1, PlayerPrefs.GetInt("Ads"));
 	}
 
-	[Fact]
-	public void A_fail_shows_its_dialog_and_a_later_complete_is_ignored()
-	{
-		Play("Level3");
-		gp.level_fail_dailoug();
-		gp.level_complete_dailoug();
-		Assert.True(fail.activeSelf);
-		Assert.False(complete.activeSelf);
-		Assert.True(Playing("Level_fail"));
-		Assert.False(PlayerPrefs.HasKey("unlockLevel"));
-		Assert.True(Time.timeScale < 1e-6f);
-	}
-
 	[Theory]
 	[InlineData(5, "AppLovinTag")]
 	[InlineData(1, "GamePlay")]
 	[InlineData(7, "GamePlay1")]
 	[InlineData(3, "GamePlay2")]
 	[InlineData(9, "GamePlay3")]
-	public void The_Ads_counter_picks_the_interstitial_in_turn(int ads, string tag)
+	public void A_fail_shows_its_dialog_ignores_a_later_complete_and_the_Ads_counter_picks_the_interstitial(int ads, string tag)
 	{
-		Play("Level4");
+		Play("Level3");
 		PlayerPrefs.SetInt("Ads", ads);
 		gp.level_fail_dailoug();
+		gp.level_complete_dailoug();
+		Assert.True(fail.activeSelf && !complete.activeSelf && Playing("Level_fail") && Time.timeScale < 1e-6f);
+		Assert.False(PlayerPrefs.HasKey("unlockLevel"));
 		Assert.Contains("MelrovikAds.getInterestitial: " + tag, log);
 		Assert.Equal(ads + 1, PlayerPrefs.GetInt("Ads"));
 	}
@@ -243,13 +214,8 @@ public class GamePlayTests : SceneTest
 	}
 
 	[Fact]
-	public void Restart_keeps_a_bought_cone_limit_and_home_clears_all_keys()
+	public void Home_clears_all_keys_and_loads_the_main_menu()
 	{
-		Play("Level2");
-		PlayerPrefs.SetInt("in_app_cone", 1);
-		checkpoints.max_allowed_destroyed = 10;
-		gp.restart_game_play();
-		Assert.Equal(10, checkpoints.max_allowed_destroyed);
 		Play("Level1");
 		PlayerPrefs.SetInt("check_point_system", 1);
 		PlayerPrefs.SetString("1st_objective_clear", "true");

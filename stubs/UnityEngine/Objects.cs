@@ -52,6 +52,7 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() where T : Component { return components.OfType<T>().FirstOrDefault(); }
+		public T[] GetComponents<T>() where T : Component { return components.OfType<T>().ToArray(); }
 
 		public T GetComponentInParent<T>() where T : Component
 		{

@@ -251,6 +251,7 @@ public class GamePlayTests : SceneTest
 		gp.level_complete_dailoug();
 		gp.next_button_pressed();
 		Level("Level2", true);
+		GameObject.Find("HudCamera").GetComponent<AudioScript>().enabled = false;
 		Assert.True(Time.timeScale < 1e-6f);
 		Engine.Run();
 		Assert.Equal(1f, Time.timeScale);

@@ -216,7 +216,9 @@ public class WorldTests : SceneTest
 		Assert.False(label.activeSelf);
 		Engine.Run(1.1f);
 		Assert.Equal("2", countdown.text);
-		Engine.Run(2);
+		Engine.Run(1);
+		Assert.False(setup.controls.activeSelf);
+		Engine.Run(1);
 		Assert.True(setup.controls.activeSelf);
 		Assert.False(setup.gameObject.activeSelf);
 		Assert.Equal(new[] { "SetInitialAccelValue 0.25" }, plane.got);

@@ -82,9 +82,12 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null); }
 
-		/// <summary>Calls the method (any access) on every MonoBehaviour of this object, as Unity does.</summary>
+		/// <summary>Calls the method (any access) on every MonoBehaviour of this object, as Unity does; an inactive
+		/// object gets no message.</summary>
 		public void SendMessage(string methodName, object value)
 		{
+			if (!activeInHierarchy)
+				return;
 			bool received = false;
 			foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToList())
 			{

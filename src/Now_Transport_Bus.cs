@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Now_Transport_Bus : MonoBehaviour {
 
-	public float speed;
+	public float speed = 2f;
 	private GameObject criminal_transport_obj;
 	private bool reached;
 

@@ -134,7 +134,6 @@ namespace UnityEngine
 	{
 		public Collision(Collider other) { collider = other; }
 		public Collider collider { get; private set; }
-		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
 	}
 

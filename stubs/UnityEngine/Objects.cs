@@ -14,7 +14,6 @@ namespace UnityEngine
 	{
 		string objectName;
 		public virtual string name { get { return objectName; } set { objectName = value; } }
-		public override string ToString() { return name; }
 	}
 
 	public sealed class GameObject : Object

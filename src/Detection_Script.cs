@@ -70,6 +70,8 @@ public class Detection_Script : MonoBehaviour {
 
 	IEnumerator delayed_animation_and_game_over_yellow()
 	{
+		// Keeps the dog in sight from starting another yellow sequence while this one runs.
+		once_yellow = true;
 		gameObject.transform.GetChild(0).GetChild(0).renderer.material.color = Color.yellow;
 		parent_object.GetComponent<Animator>().SetBool("saw_something",true);
 		parent_object.GetComponent<Animator>().SetBool("it_was_nothing",false);
@@ -83,6 +85,7 @@ public class Detection_Script : MonoBehaviour {
 
 		once_green = false;
 		// Reopens detection for a later sighting; that sighting now goes red.
+		once_yellow = false;
 		counter = 1;
 
 

@@ -20,9 +20,8 @@ public class Fell_In_Water_Fail : MonoBehaviour {
 
 	void OnTriggerEnter(Collider col)
 	{
-		// Only the dog_player case checks once, so the other tags can start the coroutine again on
-		// each entry.
-		if(col.transform.root.tag=="Police_Car" || (col.transform.root.tag=="dog_player" && !once) || col.transform.root.tag == "Player" || col.transform.root.tag == "K9_Dog")
+		// once keeps a second collider or entry from starting the fail again.
+		if(!once && (col.transform.root.tag=="Police_Car" || col.transform.root.tag=="dog_player" || col.transform.root.tag == "Player" || col.transform.root.tag == "K9_Dog"))
 		{
 			once = true;
 			StartCoroutine(fail_call_delayed());

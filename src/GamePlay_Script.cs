@@ -79,7 +79,9 @@ public class GamePlay_Script : MonoBehaviour, IinAppPurchaseEvents {
 	// Update is called once per frame
 	void Update () {//For pc testing
 
-		if (Input.GetKeyDown (KeyCode.Escape)) {//Escape Key
+		// Only while the play buttons show: loading, cut scenes, dialogs and a finished level hide
+		// them, and resuming would bring them back and unfreeze the game there.
+		if (Input.GetKeyDown (KeyCode.Escape) && gp_1.activeSelf) {//Escape Key
 			pause_game_play();//Pauses as soon as ScapeBtn is pressed
 		}
 	}
@@ -707,9 +709,11 @@ public class GamePlay_Script : MonoBehaviour, IinAppPurchaseEvents {
 			if(Application.loadedLevelName == "Level2"){
 			GameObject.Find ("Thief").GetComponent<splineMove> ().Pause ();
 			}
-			// A missing key reads 1, so the first completion stores 2. It goes up on every
-			// completion, including a replay of a level already passed.
-			PlayerPrefs.SetInt("unlockLevel",PlayerPrefs.GetInt("unlockLevel",1)+1);
+			// A missing key reads 1, so the first completion stores 2. Levels unlock in the order
+			// next_button_pressed plays them, so a replay of a level already passed unlocks nothing.
+			int level_number = System.Array.IndexOf(new string[] {"Level1", "Level2", "Level4", "Level5", "Level6", "Level7", "Level3"}, Application.loadedLevelName) + 1;
+			if (PlayerPrefs.GetInt("unlockLevel",1) == level_number)
+				PlayerPrefs.SetInt("unlockLevel",PlayerPrefs.GetInt("unlockLevel",1)+1);
 			GP_sound.SetActive (false);//Turn off the game level audio :)
 			GameObject.Find ("Level_complete").GetComponent<AudioSource> ().Play ();
 			hide_all_game_play_buttons ();

@@ -52,12 +52,12 @@ public class PlayerJoyStick : MonoBehaviour
 
 	void Update () 
 	{
-		if(Input.GetKey(KeyCode.Space))
+		if(Input.GetKeyDown(KeyCode.Space))
 		{
 			isJumping_call_anim();
 		}
 
-		if(Input.GetKey(KeyCode.D))
+		if(Input.GetKeyDown(KeyCode.D))
 		{
 			isAttacking_call_anim();
 		}
@@ -75,7 +75,7 @@ public class PlayerJoyStick : MonoBehaviour
 			once_ani = false;
 			StartCoroutine(call_attack_animation());
 		}
-		if(Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer && 
+		if((Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) && 
 		   !isJumping && !isAttacking)
 		{
 			isJoyStickTouched = false;

@@ -48,6 +48,7 @@ public class Police_Station_Reached : MonoBehaviour {
 	{
 		if(col.transform.root.tag == "Police_Car" && !once)
 		{
+			once = true;
 			GameObject.Find("MAIN").SendMessage("HandBrakeDown");
 			StartCoroutine(turn_on_hand_brake());
 		}

@@ -6,6 +6,7 @@ public class Run_It_Boy_Run_it : MonoBehaviour {
 	public GameObject door_bark_camera;
 	public GameObject dog;
 	public GameObject run_camera;
+	bool once;
 
 	void Start () {
 	
@@ -20,8 +21,10 @@ public class Run_It_Boy_Run_it : MonoBehaviour {
 	/// </summary>
 	void OnTriggerEnter(Collider col)
 	{
-		if(col.transform.root.tag == "K9_Dog")
+		// once keeps a second dog collider from replaying the scene before the trigger is disabled.
+		if(col.transform.root.tag == "K9_Dog" && !once)
 		{
+			once = true;
 			GameObject.Find ("Gameplay Script").GetComponent<GamePlay_Script> ().hide_all_game_play_buttons ();
 			GameObject.Find ("Gameplay Script").GetComponent<GamePlay_Script> ().turn_off_all_cameras ();
 			StartCoroutine (run_it_own ());

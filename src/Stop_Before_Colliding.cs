@@ -4,6 +4,7 @@ using System.Collections;
 public class Stop_Before_Colliding : MonoBehaviour {
 
 	bool once_horn;
+	int in_front;
 
 	void Start () 
 	{
@@ -19,9 +20,10 @@ public class Stop_Before_Colliding : MonoBehaviour {
 	{
 		// The root tag is compared, so child colliders count, and "Predestrians" must match the
 		// scene tag exactly. The path pauses on entry, and OnTriggerExit resumes it 2 s after the
-		// object leaves.
+		// last object leaves.
 		if(col.transform.root.tag == "Police_Car" || col.transform.root.tag == "Predestrians" || col.transform.root.tag == "K9_Dog")
 		{
+			in_front ++;
 			gameObject.GetComponent<SWS.splineMove>().Pause();
 		}
 	}
@@ -48,6 +50,7 @@ public class Stop_Before_Colliding : MonoBehaviour {
 	{
 		if(col.transform.root.tag == "Police_Car" || col.transform.root.tag == "Predestrians" || col.transform.root.tag == "K9_Dog")
 		{
+			in_front --;
 			StartCoroutine(start_car_move_path());
 		}
 	}
@@ -55,6 +58,8 @@ public class Stop_Before_Colliding : MonoBehaviour {
 	IEnumerator start_car_move_path()
 	{
 		yield return new WaitForSeconds(2);
-		gameObject.GetComponent<SWS.splineMove>().Resume();
+		// Stays paused while anything is still, or again, in front.
+		if(in_front == 0)
+			gameObject.GetComponent<SWS.splineMove>().Resume();
 	}
 }

@@ -15,8 +15,8 @@ public class Thief_Runner_Script : MonoBehaviour {
 	bool ano_once; 
 
 	/// <summary>
-	/// Level2 picks the touch or mouse attack button by platform; other levels fill their buttons
-	/// later through level3_button_enabler.
+	/// Level2 picks the touch or mouse attack button by platform and Level7 takes the touch one on
+	/// mobile; Level3 fills its buttons later through level3_button_enabler.
 	/// </summary>
 	void Awake ()
 	{
@@ -26,6 +26,9 @@ public class Thief_Runner_Script : MonoBehaviour {
 			} else {
 				attack_button = GameObject.Find ("attack_Mouse").gameObject;
 			}
+		}
+		if (Application.loadedLevelName == "Level7" && (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)) {
+			attack_button1 = GameObject.Find ("attack_Touch").gameObject;
 		}
 
 	}
@@ -187,7 +190,7 @@ public class Thief_Runner_Script : MonoBehaviour {
 			
 			
 			if (Application.loadedLevelName == "Level2") {
-				attack_button.GetComponent<Button>().interactable=true;
+				attack_button.GetComponent<Button>().interactable=false;
 			}
 			
 			if(Application.loadedLevelName == "Level3" || Application.loadedLevelName=="Level7"){

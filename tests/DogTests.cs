@@ -124,6 +124,14 @@ public class DogTests : SceneTest
 		Assert.True(touch.GetComponent<Button>().interactable);
 		Enter(thief.gameObject, dog, "OnTriggerExit");
 		Assert.False(touch.GetComponent<Button>().interactable);
+		Play("Level7");
+		Application.platform = RuntimePlatform.Android;
+		Buttons();
+		GameObject convict = Make("Convict");
+		convict.With<Thief_Runner_Script>();
+		Engine.Run();
+		Enter(convict, dog);
+		Assert.True(GameObject.Find("attack_Touch").GetComponent<Button>().interactable);
 	}
 
 	Van_Parking_Stopper Van()
@@ -291,7 +299,7 @@ public class DogTests : SceneTest
 		Assert.Equal(Color.red, lamp.material.color);
 		Assert.True(guard.GetComponent<Animator>().GetBool("i_kill_you"));
 		Engine.Run(1.1f);
-		Assert.False(lamp.enabled || mainCam.activeSelf);
+		Assert.False(lamp.enabled || mainCam.activeSelf || guard.GetComponent<Animator>().GetBool("it_was_nothing"));
 		Assert.True(gun.activeSelf);
 		Engine.Run(2);
 		Assert.True(fail.activeSelf);
@@ -369,12 +377,18 @@ public class DogTests : SceneTest
 		Assert.True(dog.animation.IsPlaying("idle"));
 		float y = dog.transform.position.y;
 		Input.SetKey(KeyCode.Space, true);
-		Engine.Run();
+		Engine.Run(0.1f);
 		Input.SetKey(KeyCode.Space, false);
 		Assert.True(dog.animation.IsPlaying("Jump"));
 		Engine.Run(0.6f);
 		Assert.Equal(y + 0.67f, dog.transform.position.y, 3);
 		Engine.Run(0.5f);
 		Assert.True(dog.animation.IsPlaying("idle"));
+		Application.platform = RuntimePlatform.Android;
+		Input.touches = new[] { new Touch { position = new Vector2(100, 72) } };
+		Vector3 at = dog.transform.position;
+		Input.SetKey(KeyCode.D, true);
+		Engine.Run(0.3f);
+		Assert.Equal(at, dog.transform.position);
 	}
 }

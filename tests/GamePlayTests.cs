@@ -170,6 +170,9 @@ public class GamePlayTests : SceneTest
 		Assert.Equal(0, checkpoints.cone_destoryed);
 		Assert.Equal(new[] { "MelrovikAds.getInterestitial: AppLovinTag" }, log.FindAll(l => l.Contains("getInterestitial")));
 		Assert.Equal(1, PlayerPrefs.GetInt("Ads"));
+		Play("Level1", true);
+		gp.level_complete_dailoug();
+		Assert.Equal(2, PlayerPrefs.GetInt("unlockLevel"));
 	}
 
 	[Theory]
@@ -188,6 +191,9 @@ public class GamePlayTests : SceneTest
 		Assert.False(PlayerPrefs.HasKey("unlockLevel"));
 		Assert.Contains("MelrovikAds.getInterestitial: " + tag, log);
 		Assert.Equal(ads + 1, PlayerPrefs.GetInt("Ads"));
+		Input.SetKey(KeyCode.Escape, true);
+		Engine.Run();
+		Assert.False(pause.activeSelf);
 	}
 
 	[Theory]

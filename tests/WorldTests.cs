@@ -44,9 +44,12 @@ public class WorldTests : SceneTest
 		traffic.With<Stop_Before_Colliding>();
 		walker.With<BoxCollider>();
 		Enter(traffic, walker);
+		Enter(traffic, car);
 		Enter(traffic, walker, "OnTriggerStay");
 		Engine.Run(1);
 		Enter(traffic, walker, "OnTriggerExit");
+		Engine.Run(2.1f);
+		Enter(traffic, car, "OnTriggerExit");
 		Engine.Run(1.9f);
 		Assert.Equal(Vector3.zero, traffic.transform.position);
 		Engine.Run(0.2f);

@@ -110,7 +110,7 @@ public class DogTests : SceneTest
 	}
 
 	[Fact]
-	public void Level3_attack_buttons_follow_the_platform_and_the_dog_contact()
+	public void Level3_and_Level7_attack_buttons_follow_the_platform_and_the_dog_contact()
 	{
 		Play("Level3");
 		Application.platform = RuntimePlatform.Android;

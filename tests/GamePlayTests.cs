@@ -154,7 +154,7 @@ public class GamePlayTests : SceneTest
 	}
 
 	[Fact]
-	public void Completing_Level1_shows_one_dialog_unlocks_the_next_level_and_clears_the_checkpoint()
+	public void Completing_Level1_shows_one_dialog_unlocks_the_next_level_once_and_clears_the_checkpoint()
 	{
 		Play("Level1");
 		PlayerPrefs.SetInt("check_point_system", 2);
@@ -181,7 +181,7 @@ public class GamePlayTests : SceneTest
 	[InlineData(7, "GamePlay1")]
 	[InlineData(3, "GamePlay2")]
 	[InlineData(9, "GamePlay3")]
-	public void A_fail_shows_its_dialog_ignores_a_later_complete_and_the_Ads_counter_picks_the_interstitial(int ads, string tag)
+	public void A_fail_shows_its_dialog_ignores_a_later_complete_and_Escape_and_the_Ads_counter_picks_the_interstitial(int ads, string tag)
 	{
 		Play("Level3");
 		PlayerPrefs.SetInt("Ads", ads);

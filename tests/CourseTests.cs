@@ -1,4 +1,4 @@
-// Jobs 8 to 12: Level1's training course (entrance, checkpoints, cones, course end) and the pointers and views.
+// Level1's training course (entrance, checkpoints, cones, course end) and the pointers and views.
 using UnityEngine;
 using Xunit;
 

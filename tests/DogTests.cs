@@ -1,5 +1,5 @@
-// Jobs 13, 15, 17, 18, 19, 20, 24 and 26: the thief, the dog let out of the car and van, the runner, the guard,
-// caught criminals, the dog's sense and the player joystick.
+// The thief, the dog let out of the car and van, the runner, the guard, caught criminals, the dog's sense and the
+// player joystick.
 using SWS;
 using UnityEngine;
 using UnityEngine.UI;

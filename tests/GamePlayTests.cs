@@ -1,4 +1,4 @@
-// Jobs 1 to 7: GamePlay_Script, the level controller, on the HUD the levels hold.
+// GamePlay_Script, the level controller, on the HUD the levels hold.
 using SWS;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,4 @@
-// Jobs 14, 16, 21, 22, 23, 25, 27 and 28: pedestrians and traffic, the enemy car's health, the bus, the plane,
-// the water, the sounds and the layout helpers.
+// Pedestrians and traffic, the enemy car's health, the bus, the plane, the water, the sounds and the layout helpers.
 using SWS;
 using UnityEngine;
 using UnityEngine.UI;

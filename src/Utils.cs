@@ -52,13 +52,9 @@ public class Utils  {
 	/// </summary>
 	public static void makeMultiresObject(Transform obj)
 	{
-		float x = obj.localScale.x;
-		float y = obj.localScale.y;
+		float scaleX = obj.localScale.x * 640f / 960f * Screen.width / Screen.height;
 
-		float up=(x * 640f / 960f * Screen.width / Screen.height);
-		float up1=(y * 960f / 640f * Screen.width / Screen.height);
-		
-		obj.localScale=new Vector3(up,obj.localScale.y,obj.localScale.z);
+		obj.localScale=new Vector3(scaleX,obj.localScale.y,obj.localScale.z);
 
 		float posx = obj.localPosition.x * 640f / 960f * Screen.width / Screen.height;
 
@@ -67,11 +63,7 @@ public class Utils  {
 
 	public static float getMultiObjectX(Transform obj)
 	{
-		float x = obj.localScale.x;
-		
-		float up=(x * 640f / 960f * Screen.width / Screen.height);
-			
-		return up;
+		return obj.localScale.x * 640f / 960f * Screen.width / Screen.height;
 	}
 
 	/// <summary>
@@ -79,20 +71,12 @@ public class Utils  {
 	/// </summary>
 	public static float getMultiObjectY(Transform obj)
 	{
-		float x = obj.localScale.y;
-		
-		float up=(x * 960f / 640f * Screen.width / Screen.height);
-
-		
-		return up;
+		return obj.localScale.y * 960f / 640f * Screen.width / Screen.height;
 	}
 
 	public static float getMultiObjPosX(float x)
 	{
-
-		float posx = x * 640f / 960f * Screen.width / Screen.height;
-
-		return posx;
+		return x * 640f / 960f * Screen.width / Screen.height;
 	}
 
 	/// <summary>

@@ -12,12 +12,12 @@ public class GamePlay_Script : MonoBehaviour, IinAppPurchaseEvents {
 	public GameObject objective_dailoug, gp_1, gp_2, gp_3, gp_4, gp_5, gp_6, gp_7, gp_8, gp_9,jump_mouse,jump_touch,attack_mouse,attack_touch,new_camera1,new_camera2,new_camera3 ;
 	public GameObject main_camera, second_camera, third_camera, loading_screen, pause_dailoug, level_fail, level_complete;
 	private GameObject GP_sound,dog_sound,joyStick_controller;
-	private float temp_delay;
+	private float buttons_delay;
 	public bool level_complete_or_fail_event;
 	public bool displayAdsOnce;
 	private int breakCounter;
 	public Sprite HB_down,HB_up,siren_on,siren_off;
-	private int siren_counter, changeOnce;
+	private int siren_counter, change_car_counter;
 	public GameObject police_vehicle_lights;
 
 	//Imp variables for different levels mostly for handling special cut scenes
@@ -64,7 +64,7 @@ public class GamePlay_Script : MonoBehaviour, IinAppPurchaseEvents {
 	}
 
 	void Start(){
-		changeOnce = 0;
+		change_car_counter = 0;
 		SelteMex.MelrovikAds.destroyBanners ();
 	}
 
@@ -88,16 +88,16 @@ public class GamePlay_Script : MonoBehaviour, IinAppPurchaseEvents {
 
 	//Changing the selected cars right now(some overrides there)
 	public void changeSelectedCar(){
-		changeOnce++;
+		change_car_counter++;
 		// Both branches send the same pair of messages, so every call sends them once. The counter
 		// only cycles through 1, 2 and back to 0.
-		if (changeOnce == 1) {
+		if (change_car_counter == 1) {
 						GameObject.Find ("MAIN").SendMessage ("changeCar");//So the lights may affect
 						GameObject.Find ("Main Camera").SendMessage ("changeCars");//Changes car
-				} if (changeOnce == 2) {
+				} if (change_car_counter == 2) {
 			GameObject.Find ("MAIN").SendMessage ("changeCar");//So the lights may affect
 			GameObject.Find ("Main Camera").SendMessage ("changeCars");//Changes car
-			changeOnce = 0;
+			change_car_counter = 0;
 		}
 	}
 
@@ -485,11 +485,11 @@ public class GamePlay_Script : MonoBehaviour, IinAppPurchaseEvents {
 		objective_dailoug.SetActive (false);
 		//Level specific stuff
 		if (Application.loadedLevelName == "Level1") {
-			temp_delay = 0f;
+			buttons_delay = 0f;
 			sound_siren ();
 		}
 		if (Application.loadedLevelName == "Level2") {
-			temp_delay = 3f;
+			buttons_delay = 3f;
 			start_barking();
 			GameObject.Find("Thief").GetComponent<splineMove>().enabled=true;
 		}
@@ -503,15 +503,15 @@ public class GamePlay_Script : MonoBehaviour, IinAppPurchaseEvents {
 			sound_siren ();
 		}
 		if (Application.loadedLevelName == "Level6") {
-			temp_delay = 1;
+			buttons_delay = 1;
 			GameObject.Find("Cargo_Plane").GetComponent<Animator>().SetBool("close_cargo_door",true);
 		}
 		if (Application.loadedLevelName == "Level7") {
 			start_barking();
 		}
-		// temp_delay is set only for Level1, Level2 and Level6. The other levels use the field's
+		// buttons_delay is set only for Level1, Level2 and Level6. The other levels use the field's
 		// value on this fresh component, which is 0, so their buttons appear after a single frame.
-		StartCoroutine (disable_game_play_buttons_on_start(temp_delay));
+		StartCoroutine (disable_game_play_buttons_on_start(buttons_delay));
 		if (Application.loadedLevelName == "Level6") {
 			GameObject.Find("AircraftPropeller").GetComponent<RadarSystem>().enabled=true;
 		}
@@ -551,7 +551,7 @@ public class GamePlay_Script : MonoBehaviour, IinAppPurchaseEvents {
 	IEnumerator disable_game_play_buttons_on_start(float disable_time){
 		//For Level2 CCTV int place
 		if (Application.loadedLevelName == "Level2") {
-			// The Level2 culprit camera renders only for temp_delay (3 s) before the controls
+			// The Level2 culprit camera renders only for buttons_delay (3 s) before the controls
 			// return.
 			GameObject.Find("Culp_look_Camera").GetComponent<Camera>().enabled=true;
 		}

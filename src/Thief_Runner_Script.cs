@@ -12,7 +12,7 @@ public class Thief_Runner_Script : MonoBehaviour {
 	GameObject attack_button1, attack_button2, jump1, jump2;
 
 	bool once;
-	bool ano_once; 
+	bool start_turn_on_attack; 
 
 	/// <summary>
 	/// Level2 picks the touch or mouse attack button by platform and Level7 takes the touch one on
@@ -43,8 +43,8 @@ public class Thief_Runner_Script : MonoBehaviour {
 	
 		// Starts the button cooldown from Update on the frame after the catch, not inside the
 		// trigger callback.
-		if (ano_once) {
-			ano_once = false;
+		if (start_turn_on_attack) {
+			start_turn_on_attack = false;
 			StartCoroutine (turn_on_attack ());
 		}
 	}
@@ -84,7 +84,7 @@ public class Thief_Runner_Script : MonoBehaviour {
 			if (!once && (col.transform.gameObject.animation.IsPlaying ("attack")|| col.transform.gameObject.animation.IsPlaying ("Jump"))) {// the dog is attacking the thief and has not caught it yet.
 
 				once = true;
-				ano_once = true;
+				start_turn_on_attack = true;
 
 				if (Application.loadedLevelName == "Level2") {
 					this.gameObject.GetComponent<Animator> ().SetBool ("walk_move", false);

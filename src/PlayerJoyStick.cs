@@ -64,15 +64,15 @@ public class PlayerJoyStick : MonoBehaviour
 
 		// Requests are only flags here. They are consumed in Update, so each coroutine always
 		// starts from Update, once per set flag.
-		if(once)
+		if(jumpRequested)
 		{
-			once = false;
+			jumpRequested = false;
 			StartCoroutine(call_jump_animation());
 		}
 
-		if(once_ani)
+		if(attackRequested)
 		{
-			once_ani = false;
+			attackRequested = false;
 			StartCoroutine(call_attack_animation());
 		}
 		if((Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) && 
@@ -142,9 +142,9 @@ public class PlayerJoyStick : MonoBehaviour
 	
 	public void isJumping_call_anim()
 	{
-		once = true;
+		jumpRequested = true;
 	}
-	bool once;
+	bool jumpRequested;
 	IEnumerator call_jump_animation()
 	{
 		isJumping = true;
@@ -186,10 +186,10 @@ public class PlayerJoyStick : MonoBehaviour
 	
 	public void isAttacking_call_anim()
 	{
-		once_ani = true;
+		attackRequested = true;
 	}
 	
-	bool once_ani;
+	bool attackRequested;
 	bool isAttacking;
 
 	Vector3 moveJoyStick()
@@ -197,21 +197,21 @@ public class PlayerJoyStick : MonoBehaviour
 		// The pointer is normalised to 0..1 screen units to match the joystick position. E.g.
 		// origin (0.1, 0.1), pointer (0.2, 0.2): the offset length 0.141 is clamped to maxJoyDelta
 		// 0.05, giving about (0.135, 0.135).
-		float xx = Input.mousePosition.x / Screen.width;
-		float yy = Input.mousePosition.y / Screen.height;
+		float pointerX = Input.mousePosition.x / Screen.width;
+		float pointerY = Input.mousePosition.y / Screen.height;
 		if(Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
 		{
-			xx = TouchPosition.x / Screen.width;
-			yy = TouchPosition.y / Screen.height;
+			pointerX = TouchPosition.x / Screen.width;
+			pointerY = TouchPosition.y / Screen.height;
 		}
-		Vector3 temp = Vector3.ClampMagnitude(new Vector3(xx - joystickOrigionalpos.x, yy - joystickOrigionalpos.y, 0), maxJoyDelta) + joystickOrigionalpos;
+		Vector3 joyPos = Vector3.ClampMagnitude(new Vector3(pointerX - joystickOrigionalpos.x, pointerY - joystickOrigionalpos.y, 0), maxJoyDelta) + joystickOrigionalpos;
 		// Vertical push becomes -x and horizontal push becomes z. Only z is used later, as the
 		// turn amount.
-		joyDelta = new Vector3(-1 * (temp.y - joystickOrigionalpos.y), 0, temp.x - joystickOrigionalpos.x);
+		joyDelta = new Vector3(-1 * (joyPos.y - joystickOrigionalpos.y), 0, joyPos.x - joystickOrigionalpos.x);
 		
 		// This never exceeds maxJoyDelta, so the run tier above 0.07 needs maxJoyDelta raised past
 		// 0.07.
-		distanceSpeed = Vector3.Distance(temp,joystickOrigionalpos);
+		distanceSpeed = Vector3.Distance(joyPos,joystickOrigionalpos);
 		
 		// Reads the position set on the previous frame, because the new one is assigned after this
 		// method returns.
@@ -236,7 +236,7 @@ public class PlayerJoyStick : MonoBehaviour
 			runWalkAnim (1);
 		}
 
-		return temp;
+		return joyPos;
 	}
 
 	string previous_State_ani;
@@ -253,11 +253,11 @@ public class PlayerJoyStick : MonoBehaviour
 			animIndex = 1;
 	}
 
-	public void runWalkAnim(int animIndexX)
+	public void runWalkAnim(int walkIndex)
 	{
-		previous_State_ani = AnimationClipsWalk[animIndexX];
+		previous_State_ani = AnimationClipsWalk[walkIndex];
 		if(!isJumping && !isAttacking)
-			player.animation.Play(AnimationClipsWalk[animIndexX]);
+			player.animation.Play(AnimationClipsWalk[walkIndex]);
 	}
 
 	public void moveHorseWithRotation()

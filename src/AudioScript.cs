@@ -91,17 +91,17 @@ public class AudioScript : MonoBehaviour {
 	/// already playing so repeated calls don't restart them; code 2 always restarts. With sounds
 	/// disabled the only code acted on is -2, which stops the music. Unknown codes do nothing.
 	/// </summary>
-	public void playMusic(int animation)
+	public void playMusic(int soundCode)
 	{
 		if(StaticVariables.soundsEnabled){
-			if(animation==0)
+			if(soundCode==0)
 			{
 				if(!tigerAttackSource.isPlaying)
 				{
 					tigerAttackSource.Play();
 				}
 			}
-			else if(animation==1)
+			else if(soundCode==1)
 			{
 				if(!CrocodileAttackSource.isPlaying)
 				{
@@ -109,7 +109,7 @@ public class AudioScript : MonoBehaviour {
 				}
 			}
 			// win
-			else if(animation==3)
+			else if(soundCode==3)
 			{
 				if(!LevelCompleteSource.isPlaying)
 				{
@@ -117,30 +117,30 @@ public class AudioScript : MonoBehaviour {
 				}
 			}
 			// lose
-			else if(animation==4)
+			else if(soundCode==4)
 			{
 				if(!LevelFailSource.isPlaying)
 				{
 					LevelFailSource.Play();	
 				}
 			}
-			else if(animation==2)
+			else if(soundCode==2)
 			{
 				eatingSource.Play();
 			}
-			else if(animation==-1)
+			else if(soundCode==-1)
 			{
 				bgMusicAudioSource.Play ();
 			}
 			// tiger animation
-			else if(animation==5)
+			else if(soundCode==5)
 			{
 				if(!tigerDeathSource.isPlaying)
 				{
 					tigerDeathSource.Play();
 				}
 			}
-			else if(animation==6)
+			else if(soundCode==6)
 			{
 				if(!smallAttackSource.isPlaying)
 				{
@@ -148,7 +148,7 @@ public class AudioScript : MonoBehaviour {
 				}
 			}
 			//boy run
-			else if(animation==7)
+			else if(soundCode==7)
 			{
 				if(!runSource.isPlaying)
 				{
@@ -156,7 +156,7 @@ public class AudioScript : MonoBehaviour {
 				}
 			}
 			
-			else if(animation==8)
+			else if(soundCode==8)
 			{
 				if(!waterSplashSource.isPlaying)
 				{
@@ -165,7 +165,7 @@ public class AudioScript : MonoBehaviour {
 			}
 			
 			// car crash
-			else if(animation==9)
+			else if(soundCode==9)
 			{
 				if(!crashSource.isPlaying)
 				{
@@ -175,7 +175,7 @@ public class AudioScript : MonoBehaviour {
 			
 			//Howling
 			
-			else if(animation==11)
+			else if(soundCode==11)
 			{
 				if(!HowlingSource.isPlaying)
 				{
@@ -185,7 +185,7 @@ public class AudioScript : MonoBehaviour {
 			
 			//Deer_Death
 			
-			else if(animation==12)
+			else if(soundCode==12)
 			{
 				if(!DeerDeathSource.isPlaying)
 				{
@@ -193,7 +193,7 @@ public class AudioScript : MonoBehaviour {
 				}
 			}
 			
-			else if(animation==14)
+			else if(soundCode==14)
 			{
 				if(!HorseDeathSource.isPlaying)
 				{
@@ -201,7 +201,7 @@ public class AudioScript : MonoBehaviour {
 				}
 			}
 			
-			else if(animation==15)
+			else if(soundCode==15)
 			{
 				if(!ZebraDeathSource.isPlaying)
 				{
@@ -209,7 +209,7 @@ public class AudioScript : MonoBehaviour {
 				}
 			}
 			
-			else if(animation==13)
+			else if(soundCode==13)
 			{
 				if(!ElephantSource.isPlaying)
 				{
@@ -219,7 +219,7 @@ public class AudioScript : MonoBehaviour {
 		}
 		else
 		{
-			if(animation==-2)
+			if(soundCode==-2)
 			{
 				bgMusicAudioSource.Stop();
 			}

@@ -20,8 +20,8 @@ public class Caught_Criminal : MonoBehaviour
 		}
 	}
 	
-	public void set_caught_criminals(int a){
-		caught_criminals=a;
+	public void set_caught_criminals(int caught){
+		caught_criminals=caught;
 	}
 	
 	public int get_caught_criminals(){

@@ -60,12 +60,12 @@ public class Checkpoint_System : MonoBehaviour ,TorlaRa.IinAppPurchaseEvents ,Se
 		}
 	}
 
-	public void respawn_from_check_point(int a)
+	public void respawn_from_check_point(int check_point)
 	{
 		turn_cone_identifier();
 		GameObject.Find("Main Camera").SendMessage("training_center_enter");
 
-		if(a==1)
+		if(check_point==1)
 		{
 			// Each later checkpoint hides one more child, so the child order must match the
 			// checkpoint order.
@@ -87,7 +87,7 @@ public class Checkpoint_System : MonoBehaviour ,TorlaRa.IinAppPurchaseEvents ,Se
 			
 		}
 
-		if(a==2)
+		if(check_point==2)
 		{
 			gameObject.transform.GetChild(2).gameObject.SetActive(false);
 			gameObject.transform.GetChild(3).gameObject.SetActive(false);

@@ -7,9 +7,9 @@ public class Criminal_Detector : MonoBehaviour {
 	
 	private int criminal_counter;
 
-	public void set_criminal_counter(int a)
+	public void set_criminal_counter(int counter)
 	{
-		criminal_counter = a;
+		criminal_counter = counter;
 	}
 
 	public int get_criminal_counter()

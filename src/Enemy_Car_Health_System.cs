@@ -66,9 +66,9 @@ public class Enemy_Car_Health_System : MonoBehaviour {
 	
 	
 	
-	public void set_health(float a)
+	public void set_health(float health)
 	{
-		current_Health = a;
+		current_Health = health;
 	}
 	
 	public float get_health()

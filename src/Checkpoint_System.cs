@@ -152,7 +152,7 @@ public class Checkpoint_System : MonoBehaviour ,TorlaRa.IinAppPurchaseEvents ,Se
 		// here.
 		max_allowed_destroyed = max_allowed_destroyed+1;
 		// Zeroes the car's velocity so it does not carry speed into the resumed game.
-		GameObject.Find("Police Car").rigidbody.velocity = new Vector3(0,0,0);
+		GameObject.Find("Police Car").rigidbody.velocity = Vector3.zero;
 		Time.timeScale = 1 ; 
 		not_now();
 	}

@@ -52,7 +52,7 @@ public class Cone_Rash_Driver : MonoBehaviour {
 			{
 				// A very small nonzero timescale is used instead of 0.
 				Time.timeScale = 1e-07f;
-				GameObject.Find("Police Car").rigidbody.velocity = new Vector3(0,0,0);
+				GameObject.Find("Police Car").rigidbody.velocity = Vector3.zero;
 				check.show_inapp_purchase();
 			}
 

@@ -44,8 +44,8 @@ public class Bus_For_Criminals : MonoBehaviour {
 		if(col.transform.root.tag=="Police_Car"){
 			// Snaps the bus to the bus_obj marker's position and rotation, then freezes it while
 			// the door sequence runs.
-			police_bus_obj.transform.position=new Vector3(GameObject.Find("bus_obj").transform.position.x, GameObject.Find("bus_obj").transform.position.y, GameObject.Find("bus_obj").transform.position.z);
-			police_bus_obj.transform.eulerAngles=new Vector3(GameObject.Find("bus_obj").transform.eulerAngles.x, GameObject.Find("bus_obj").transform.eulerAngles.y, GameObject.Find("bus_obj").transform.eulerAngles.z);
+			police_bus_obj.transform.position=GameObject.Find("bus_obj").transform.position;
+			police_bus_obj.transform.eulerAngles=GameObject.Find("bus_obj").transform.eulerAngles;
 			GameObject.Find("MAIN").SendMessage("HandBrakeDown");
 			
 			police_bus_obj.rigidbody.isKinematic=true;

@@ -13,7 +13,7 @@ public class Car_Enterance_Cam_Angle_Modify : MonoBehaviour {
 		// After the first objective is stored, the car starts at the "1st fail" checkpoint and
 		// this collider is disabled, so the entrance sequence is skipped.
 		if(PlayerPrefs.GetString("1st_objective_clear")=="true"){
-			police_car.transform.position=new Vector3(check_point_0.transform.position.x,check_point_0.transform.position.y,check_point_0.transform.position.z);
+			police_car.transform.position=check_point_0.transform.position;
 			police_car.transform.eulerAngles=check_point_0.transform.eulerAngles;
 			police_car.transform.GetChild(7).gameObject.SetActive(false);
 			gameObject.GetComponent<BoxCollider>().enabled=false;

@@ -81,8 +81,8 @@ public class Car_Stop_Start_Enemy_Running : MonoBehaviour {
 		car_controls.SetActive(false);
 
 		// The K9 is placed at the spawn marker's position and rotation before its controls appear.
-		k9.transform.position=new Vector3(dogi_spawn.transform.position.x, dogi_spawn.transform.position.y, dogi_spawn.transform.position.z);
-		k9.transform.eulerAngles=new Vector3(dogi_spawn.transform.eulerAngles.x, dogi_spawn.transform.eulerAngles.y, dogi_spawn.transform.eulerAngles.z);
+		k9.transform.position=dogi_spawn.transform.position;
+		k9.transform.eulerAngles=dogi_spawn.transform.eulerAngles;
 		k9.transform.GetChild(0).GetComponent<Simple_Objective_LookAt>().enabled=true;
 		k9.transform.GetChild(0).GetComponent<Simple_Objective_LookAt>().level_3_culp_change();
 		dog_joy.SetActive(true);

@@ -103,8 +103,8 @@ public class Van_Parking_Stopper : MonoBehaviour {
 			animtion_dog_out.SetActive (false);
 			camera_van_upper.SetActive (false);		
 			GameObject.Find ("Gameplay Script").GetComponent<GamePlay_Script> ().new_cameras_are_active ();
-			main_dog_object.transform.position = new Vector3 (dog_out.transform.position.x, dog_out.transform.position.y, dog_out.transform.position.z);
-			main_dog_object.transform.eulerAngles = new Vector3 (dog_out.transform.eulerAngles.x, dog_out.transform.eulerAngles.y, dog_out.transform.eulerAngles.z);
+			main_dog_object.transform.position = dog_out.transform.position;
+			main_dog_object.transform.eulerAngles = dog_out.transform.eulerAngles;
 			dog_joystick.SetActive (true);
 			dog_button_1.SetActive (true);
 			dog_button_2.SetActive (true);
